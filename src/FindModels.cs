@@ -480,7 +480,7 @@ namespace ZenviNo
                 UI_SetModels.Instance.label14.ForeColor = Color.Black;
                 UI_SetModels.Instance.label14.Text = "无";
                 UI_SetModels.Instance.radioButton1.Checked = true;
-                UI_FindModels.Instance.cbx_searchRegionType.TextStr = string.Empty;
+                UI_SetModels.Instance.cbx_searchRegionType.TextStr = string.Empty;
                 UI_FindModels.Instance.dgv_matchResult.Rows.Clear();
             }
             catch (Exception ex)
@@ -858,7 +858,7 @@ namespace ZenviNo
                 RunStatic = true;
                 if (UI_FindModels.Instance == null)
                 {
-                    UI_Out.M_instance.OutputMsg("未实例，需要重新配置参数", Color.Red);
+                    UI_Out.M_instance.Output("未实例，需要重新配置参数", Color.Red);
                     this.RunStatic = false;
                     return false;
                 }
@@ -868,7 +868,7 @@ namespace ZenviNo
                     switch (Machine.language)
                     {
                         case Language.English:
-                            UI_Out.M_instance.OutputMsg("The specified image was not entered", Color.Red);
+                            UI_Out.M_instance.Output("The specified image was not entered", Color.Red);
                             break;
                         case Language.Chinese:
                             UI_Out.M_instance.Output("未输入指定图像", Color.Red);

@@ -1,5 +1,4 @@
 using System;
-using Kintai;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using HalconDotNet;
@@ -67,7 +66,7 @@ namespace ZenviNo
             // Together with maxScale, this allows the pattern to be found at 80% to 120% of its
             // taught size.
             minScale = 0.8;
-            matchMode =MatchMode.shape;
+            matchMode =MatchMode.ShapeModel;
             maxScale = 1.2;
             starnum = 4;
             endnum = -2;

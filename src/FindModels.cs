@@ -370,7 +370,8 @@ namespace ZenviNo
                     {
                         UI_SetModels.Instance.label14.Text = "特征过少";
                     }
-                    UI_SetModels.Instance.label14.Text = "学习模板失败";
+                    else
+                        UI_SetModels.Instance.label14.Text = "学习模板失败";
                     UI_Out.M_instance.Output("学习模板失败", Color.Red);
                     return 1;
                 }
@@ -1336,11 +1337,10 @@ namespace ZenviNo
                     RunStatic = false;
                     return false;
                 }
-                // The single-value outputs describe only the first result in sorted order. "角度Deg"
-                // receives the radian value.
+                // The single-value outputs describe only the first result in sorted order.
                 AddOutPutParam("X坐标", DataType.Double.ToString(), allRes[0].Row);
                 AddOutPutParam("Y坐标", DataType.Double.ToString(), allRes[0].Col);
-                AddOutPutParam("角度Deg", DataType.Double.ToString(), allRes[0].Angle);
+                AddOutPutParam("角度Deg", DataType.Double.ToString(), allRes[0].DegAngle);
                 AddOutPutParam("分数", DataType.Double.ToString(), allRes[0].Socre);
                 AddOutPutParam("个数", DataType.Int.ToString(), allRes.Count);
                 AddOutPutParam("模板序号", DataType.Int.ToString(), allRes[0].Modelid);

@@ -199,20 +199,20 @@ namespace ZenviNo
         }
 
         internal QT.VisionWindow.HWindow_Final hWindow_Final1;
-        private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.PropertyGrid propertyGrid1;
-        private System.Windows.Forms.Button button1;
-        private System.Windows.Forms.Button button2;
-        private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.CheckBox checkBox1;
+        internal System.Windows.Forms.Panel panel1;
+        internal System.Windows.Forms.PropertyGrid propertyGrid1;
+        internal System.Windows.Forms.Button button1;
+        internal System.Windows.Forms.Button button2;
+        internal System.Windows.Forms.GroupBox groupBox1;
+        internal System.Windows.Forms.CheckBox checkBox1;
         internal System.Windows.Forms.RadioButton radioButton1;
-        private System.Windows.Forms.RadioButton radioButton2;
-        private System.Windows.Forms.RadioButton radioButton3;
-        private System.Windows.Forms.Button button3;
-        private System.Windows.Forms.Button button4;
-        private System.Windows.Forms.Label label1;
+        internal System.Windows.Forms.RadioButton radioButton2;
+        internal System.Windows.Forms.RadioButton radioButton3;
+        internal System.Windows.Forms.Button button3;
+        internal System.Windows.Forms.Button button4;
+        internal System.Windows.Forms.Label label1;
         internal ZenviNo.ComboBoxEx cbx_searchRegionType;
-        private System.Windows.Forms.Label label2;
+        internal System.Windows.Forms.Label label2;
         internal System.Windows.Forms.Label label14;
     }
 }

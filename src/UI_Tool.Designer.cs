@@ -190,22 +190,22 @@ namespace ZenviNo
             this.PerformLayout();
         }
 
-        private System.Windows.Forms.MenuStrip menuStrip1;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem3;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem4;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem5;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem6;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem7;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem8;
-        private System.Windows.Forms.Panel panel1;
+        internal System.Windows.Forms.MenuStrip menuStrip1;
+        internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
+        internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItem3;
+        internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItem4;
+        internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItem5;
+        internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItem6;
+        internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItem7;
+        internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItem8;
+        internal System.Windows.Forms.Panel panel1;
         internal System.Windows.Forms.ListBox listBox1;
-        private System.Windows.Forms.Label label3;
+        internal System.Windows.Forms.Label label3;
         internal System.Windows.Forms.TreeView toolView;
-        private System.Windows.Forms.Label label2;
+        internal System.Windows.Forms.Label label2;
         public System.Windows.Forms.TreeView jobView;
-        private System.Windows.Forms.Label label1;
+        internal System.Windows.Forms.Label label1;
         public QT.VisionWindow.HWindow_Final hwc_imageWindow;
         internal ZenviNo.UI_Out uI_Out1;
     }

@@ -254,8 +254,8 @@ namespace ZenviNo
             // 
             // label5
             // 
-            this.label5.Location = new System.Drawing.Point(110, 173);
-            this.label5.Size = new System.Drawing.Size(25, 20);
+            this.label5.Location = new System.Drawing.Point(116, 173);
+            this.label5.Size = new System.Drawing.Size(19, 20);
             this.label5.Text = "行";
             this.label5.Name = "label5";
             // 

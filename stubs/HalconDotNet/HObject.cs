@@ -103,8 +103,6 @@ namespace HalconDotNet
 
         public HRegion Difference(HRegion sub) => Combine(sub, (x, y) => x && !y);
 
-        internal HRegion Intersection(HRegion o) => Combine(o, (x, y) => x && y);
-
         public HTuple AreaCenter(out HTuple row, out HTuple column)
         {
             double n = 0, sr = 0, sc = 0;

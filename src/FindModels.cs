@@ -39,8 +39,8 @@ namespace ZenviNo
 
         /// <summary>
         /// Filled by Structuremodels, which copies only the modelIDs that exist and are
-        /// initialized. ExeModule uses an index k into both this array and Listmodels, so the two
-        /// line up only while every entry in Listmodels has an initialized model.
+        /// initialized, so its indices line up with Listmodels only while every entry has one.
+        /// ExeModule searches Listmodels and records Listmodels indices.
         /// </summary>
         internal HShapeModel[] modelIDs;
 
@@ -96,7 +96,7 @@ namespace ZenviNo
         internal HRegion totalRegion = new HRegion();
 
         /// <summary>
-        /// Counts from 1. ModelRegion treats -1 as "nothing selected" and returns null.
+        /// Counts from 1. ModelRegion treats 0 as "nothing selected" and returns null.
         /// </summary>
         internal int Selectindex = 0;
         internal double minScore = 0.5;
@@ -174,13 +174,13 @@ namespace ZenviNo
 
         /// <summary>
         /// Same caching as SearchRegion but for the model ROI, and it returns null when Selectindex
-        /// is -1.
+        /// is 0.
         /// </summary>
         internal HObject ModelRegion
         {
             get
             {
-                if (Selectindex == -1)
+                if (Selectindex == 0)
                     return null;
                 else
                 {
@@ -215,7 +215,8 @@ namespace ZenviNo
                     Linkstring = Machine.TranslationStr(Linkstring);
                 DataType Dtype = UI_FindModels.Instance.linkControls1.DataType;
                 // The value is cast to HImage below. If the linked output has another type, the
-                // cast fails and the catch reports an image error.
+                // cast fails, standardImage stays null and the catch reports an image error.
+                standardImage = null;
                 o = unitCell.GeOutPutParamByName(Linkstring, Dtype);
                 if (ResultsList == null)
                     ResultsList = new List<CommonResult>();
@@ -322,6 +323,7 @@ namespace ZenviNo
                         // other branch uses the cropped rectangle, which has no mask.
                         if (OpendModel)//屏蔽
                         {
+                            region = hr;
                             try
                             {
                                 if (Listmodels[Selectindex - 1].final_region != null)
@@ -443,6 +445,7 @@ namespace ZenviNo
                             UI_SetModels.Instance.hWindow_Final1.DispObj(Ncontour, "green");
                         }
                     }
+                    HOperatorSet.SetSystem("flush_graphic", "true");
                     UI_SetModels.Instance.label14.Text = "创建模板成功";
                 }
                 else
@@ -755,7 +758,7 @@ namespace ZenviNo
 
         /// <summary>
         /// Rebuilds modelIDs from the trained models. It must run after any model is created or
-        /// reset, because ExeModule searches only what this array holds.
+        /// reset, because ExeModule's 没模板 check and its fallback search use only this array.
         /// </summary>
         internal void Structuremodels()
         {
@@ -797,6 +800,7 @@ namespace ZenviNo
                 hm2D.HomMat2dIdentity();
                 // Moves the model region so its centre is at the origin, rotates it by the match
                 // angle, and then moves it to the match point.
+                totalRegion = Listmodels[a1].M_regions[0].getRegion();
                 totalRegion.AreaCenter(out HTuple ccol0, out HTuple crow0);
                 hm2D = hm2D.HomMat2dTranslate(-ccol0, -crow0);
                 hm2D = hm2D.HomMat2dRotate(b2, 0, 0);
@@ -907,8 +911,11 @@ namespace ZenviNo
                     // Each model is searched with numMatches 1, so it contributes at most one
                     // match. Models are added in index order until matchNum results are collected.
                     // For example, with matchNum 2 the first two models that find a hit are kept.
-                    for (int k = 0; k <= modelIDs.Length - 1; k++)//查找匹配
+                    for (int k = 0; k <= Listmodels.Count - 1; k++)//查找匹配
                     {
+                        if (Listmodels[k].modelID == null || !Listmodels[k].modelID.IsInitialized())
+                            continue;
+                        standardImage1 = standardImage;
                         if (Listmodels[k].ModelRegionType != RegionType.NONE)
                         {
                             if (Listmodels[k].L_regions.Count > 0)
@@ -1139,7 +1146,7 @@ namespace ZenviNo
                     {
                         // The contour is scaled about the origin, moved to the match point, and
                         // then rotated about that point. This reproduces the found pose.
-                        HXLDCont modelContours = modelIDs[allRes[i].Modelid].GetShapeModelContours(1);
+                        HXLDCont modelContours = Listmodels[allRes[i].Modelid].modelID.GetShapeModelContours(1);
                         HHomMat2D homMat2D = new HHomMat2D();
                         homMat2D.HomMat2dIdentity();
                         homMat2D = homMat2D.HomMat2dScale(allRes[i].Scale, allRes[i].Scale, 0, 0);
@@ -1217,6 +1224,7 @@ namespace ZenviNo
                     }
                     if (showCross || showIndex)
                     {
+                        totalRegion = Listmodels[allRes[i].Modelid].M_regions[0].getRegion();
                         totalRegion.AreaCenter(out HTuple ccol0, out HTuple crow0);//求面积的中心坐标
                         HHomMat2D hm2D = new HHomMat2D();
                         hm2D.HomMat2dIdentity();

@@ -105,6 +105,7 @@ namespace HalconDotNet
 
         public HTuple AreaCenter(out HTuple row, out HTuple column)
         {
+            if (!init) throw new HalconException("HALCON error: uninitialized object in operator area_center");
             double n = 0, sr = 0, sc = 0;
             foreach (var p in Points()) { n++; sr += p.r; sc += p.c; }
             row = n > 0 ? sr / n : 0;

@@ -28,9 +28,13 @@ namespace ZenviNo.Tests
         {
             var (main, tool, dialog) = Scene.AddTool(Taught);
             Assert.Equal("创建模板成功", Scene.Teach(dialog).label14.Text);
+            dialog.checkBox1.Checked = false;
             Assert.True(tool.ExeModule());
             Assert.Equal(250, (double)tool.Output("X坐标"), 0);
             Assert.Equal(350, (double)tool.Output("Y坐标"), 0);
+            // A link to an output that is no image leaves the tool with no image, not the last one.
+            tool.Linkstring = "形状匹配0.X坐标";
+            Assert.False(tool.ExeModule());
         }
 
         [Fact]
@@ -81,6 +85,28 @@ namespace ZenviNo.Tests
             set.cbx_searchRegionType.SelectedIndex = 0;
             Assert.Same(tool.Listmodels[0].L_regions, set.regions);
             Assert.False(tool.ExeModule());
+        }
+
+        [Fact]
+        public void EachTrainedModelIsSearchedInItsOwnRegion()
+        {
+            var (main, tool, dialog) = Scene.AddTool(Taught);
+            UI_SetModels set = Scene.Teach(dialog);
+            set.cbx_searchRegionType.SelectedIndex = 0;
+            main.OpenImage(Scene.Image(('T', 250, 350, 0, 1)));
+            tool.GETIMAGE();
+            Scene.Teach(dialog);
+            // The L inside model 0's search rectangle (from row 200, column 200), the T of model 1, which has none, outside it.
+            main.OpenImage(Scene.Image(('L', 300, 400, 0, 1), ('T', 100, 100, 0, 1)));
+            tool.matchNum = 2;
+            Assert.True(tool.ExeModule());
+            Assert.Equal(2, tool.Output("个数"));
+            dialog.listBox1.SelectedIndex = 0;
+            set = dialog.SetModelsForm();
+            set.Show();
+            set.button4.PerformClick();
+            Assert.True(tool.ExeModule());
+            Assert.Equal(new[] { 1 }, (int[])tool.Output("模板数组"));
         }
 
         [Fact]

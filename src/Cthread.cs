@@ -23,7 +23,7 @@ namespace ZenviNo
         /// <summary>The link of the job's first image output.</summary>
         public string GetoneImage() => Machine.TranslationStr(OutPutParams.First(p => p.Value is HImage).Key);
 
-        public object GeOutPutParamByName(string link, DataType type)
+        public object GetOutPutParamByName(string link, DataType type)
             => OutPutParams.Where(p => Machine.TranslationStr(p.Key) == Machine.TranslationStr(link)).Select(p => p.Value).FirstOrDefault();
 
         public void Run()

@@ -29,7 +29,7 @@ namespace ZenviNo
         internal HImage standardImage;
 
         [NonSerialized]
-        internal HImage IntputImage;
+        internal HImage InputImage;
 
         [NonSerialized]
         internal HImage template;
@@ -208,7 +208,7 @@ namespace ZenviNo
             try
             {
                 object o = new object();
-                unitCell = GetJoeName();
+                unitCell = GetJob();
                 if (UI_FindModels.Instance == null)
                     return;
                 if (Linkstring != null)
@@ -217,7 +217,7 @@ namespace ZenviNo
                 // The value is cast to HImage below. If the linked output has another type, the
                 // cast fails, standardImage stays null and the catch reports an image error.
                 standardImage = null;
-                o = unitCell.GeOutPutParamByName(Linkstring, Dtype);
+                o = unitCell.GetOutPutParamByName(Linkstring, Dtype);
                 if (ResultsList == null)
                     ResultsList = new List<CommonResult>();
                 if (ResultsList.Count > 0)
@@ -308,7 +308,7 @@ namespace ZenviNo
                     return -1;
                 }
                 // 获取裁剪图
-                IntputImage = standardImage.CropRectangle1(r1, c1, r2, c2);
+                InputImage = standardImage.CropRectangle1(r1, c1, r2, c2);
                 if (hr == null)
                 {
                     hr.GenEmptyObj();
@@ -350,7 +350,7 @@ namespace ZenviNo
                         }
                         else
                         {
-                            Listmodels[Selectindex - 1].modelID = IntputImage.CreateScaledShapeModel(new HTuple(Listmodels[Selectindex - 1].numlevel),
+                            Listmodels[Selectindex - 1].modelID = InputImage.CreateScaledShapeModel(new HTuple(Listmodels[Selectindex - 1].numlevel),
                              (((HTuple)Listmodels[Selectindex - 1].startAngle).TupleRad()),
                                (((HTuple)Listmodels[Selectindex - 1].angleRange - Listmodels[Selectindex - 1].startAngle).TupleRad()),
                               (Listmodels[Selectindex - 1].Autoanglestep == true ? (HTuple)"auto" : ((HTuple)(Listmodels[Selectindex - 1].angleStep)).TupleRad()),
@@ -407,11 +407,11 @@ namespace ZenviNo
                         {
                             if (Listmodels[Selectindex - 1].Numtype)
                             {
-                                IntputImage.FindShapeModel(Listmodels[Selectindex - 1].modelID, (((HTuple)Listmodels[Selectindex - 1].startAngle).TupleRad()), ((((HTuple)Listmodels[Selectindex - 1].angleRange) - Listmodels[Selectindex - 1].startAngle).TupleRad()), Listmodels[Selectindex - 1].minScore, 1, 0.5, "least_squares", new HTuple(Listmodels[Selectindex - 1].starnum).TupleConcat(Listmodels[Selectindex - 1].endnum), 0.9, out Row, out Col, out Angle, out Score);
+                                InputImage.FindShapeModel(Listmodels[Selectindex - 1].modelID, (((HTuple)Listmodels[Selectindex - 1].startAngle).TupleRad()), ((((HTuple)Listmodels[Selectindex - 1].angleRange) - Listmodels[Selectindex - 1].startAngle).TupleRad()), Listmodels[Selectindex - 1].minScore, 1, 0.5, "least_squares", new HTuple(Listmodels[Selectindex - 1].starnum).TupleConcat(Listmodels[Selectindex - 1].endnum), 0.9, out Row, out Col, out Angle, out Score);
                             }
                             else
                             {
-                                IntputImage.FindShapeModel(Listmodels[Selectindex - 1].modelID, (((HTuple)Listmodels[Selectindex - 1].startAngle).TupleRad()), ((((HTuple)Listmodels[Selectindex - 1].angleRange) - Listmodels[Selectindex - 1].startAngle).TupleRad()), (Listmodels[Selectindex - 1].minScore), 1, 0.5, "least_squares", Listmodels[Selectindex - 1].numlevel, 0.9, out Row, out Col, out Angle, out Score);
+                                InputImage.FindShapeModel(Listmodels[Selectindex - 1].modelID, (((HTuple)Listmodels[Selectindex - 1].startAngle).TupleRad()), ((((HTuple)Listmodels[Selectindex - 1].angleRange) - Listmodels[Selectindex - 1].startAngle).TupleRad()), (Listmodels[Selectindex - 1].minScore), 1, 0.5, "least_squares", Listmodels[Selectindex - 1].numlevel, 0.9, out Row, out Col, out Angle, out Score);
                             }
                         }
                         else
@@ -1049,7 +1049,7 @@ namespace ZenviNo
                         HOperatorSet.TupleDeg(Angle[i], out angleDeg);
                         shape.Angle = Math.Round(Convert.ToDouble(Angle[i].D), 3);
                         shape.DegAngle = Math.Round(Convert.ToDouble(angleDeg.D), 3);
-                        shape.Socre = Math.Round(Convert.ToDouble(Score[i].D), 3);
+                        shape.Score = Math.Round(Convert.ToDouble(Score[i].D), 3);
                         shape.Scale = Math.Round(Convert.ToDouble(Scale[i].D), 3);
                         shape.Modelid = (int)ModelID[i];
 
@@ -1089,7 +1089,7 @@ namespace ZenviNo
                         {
                             for (int j = i + 1; j < allRes.Count; j++)
                             {
-                                if (allRes[i].Socre < allRes[j].Socre)
+                                if (allRes[i].Score < allRes[j].Score)
                                 {
                                     var temp = allRes[i];
                                     allRes[i] = allRes[j];
@@ -1175,7 +1175,7 @@ namespace ZenviNo
                         int n = UI_FindModels.Instance.dgv_matchResult.Rows.Add();
                         UI_FindModels.Instance.dgv_matchResult.Rows[n].Cells[0].Value = i + 1;
                         UI_FindModels.Instance.dgv_matchResult.Rows[n].Cells[1].Value = allRes[i].Modelid;
-                        UI_FindModels.Instance.dgv_matchResult.Rows[n].Cells[2].Value = Math.Round(allRes[i].Socre, 3);
+                        UI_FindModels.Instance.dgv_matchResult.Rows[n].Cells[2].Value = Math.Round(allRes[i].Score, 3);
                         UI_FindModels.Instance.dgv_matchResult.Rows[n].Cells[3].Value = Math.Round(allRes[i].Row, 3);
                         UI_FindModels.Instance.dgv_matchResult.Rows[n].Cells[4].Value = Math.Round(allRes[i].Col, 3);
                         UI_FindModels.Instance.dgv_matchResult.Rows[n].Cells[5].Value = Math.Round(allRes[i].Angle, 3);
@@ -1349,7 +1349,7 @@ namespace ZenviNo
                 AddOutPutParam("X坐标", DataType.Double.ToString(), allRes[0].Row);
                 AddOutPutParam("Y坐标", DataType.Double.ToString(), allRes[0].Col);
                 AddOutPutParam("角度Deg", DataType.Double.ToString(), allRes[0].DegAngle);
-                AddOutPutParam("分数", DataType.Double.ToString(), allRes[0].Socre);
+                AddOutPutParam("分数", DataType.Double.ToString(), allRes[0].Score);
                 AddOutPutParam("个数", DataType.Int.ToString(), allRes.Count);
                 AddOutPutParam("模板序号", DataType.Int.ToString(), allRes[0].Modelid);
 
@@ -1366,7 +1366,7 @@ namespace ZenviNo
                     row[i] = allRes[i].Row;
                     col[i] = allRes[i].Col;
                     angles[i] = allRes[i].Angle;
-                    score[i] = allRes[i].Socre;
+                    score[i] = allRes[i].Score;
                     scale[i] = allRes[i].Scale;
                     id[i] = allRes[i].Modelid;
 
@@ -1376,7 +1376,7 @@ namespace ZenviNo
                     commonResult.Q_COL = allRes[i].Col;
                     // CommonResult stores the angle in degrees, unlike the radian arrays below.
                     commonResult.Q_Angle = allRes[i].DegAngle;
-                    commonResult.Q_Socre = allRes[i].Socre;
+                    commonResult.Q_Score = allRes[i].Score;
                     commonResult.Q_Scale = allRes[i].Scale;
                     commonResult.ModelNum = allRes[i].Modelid;
                     ResultsList.Add(commonResult);

@@ -55,10 +55,10 @@ namespace ZenviNo
 
         public abstract bool Clearmemory();
 
-        public Cthread GetJoeName() => Cthread.FindJobByName(jobName);
+        public Cthread GetJob() => Cthread.FindJobByName(jobName);
 
         /// <summary>Stores an output in the tool's job under "ModuleName.name", where a link finds it.</summary>
-        public void AddOutPutParam(string name, string type, object value) => GetJoeName().OutPutParams[ModuleParam.ModuleName + "." + name] = value;
+        public void AddOutPutParam(string name, string type, object value) => GetJob().OutPutParams[ModuleParam.ModuleName + "." + name] = value;
 
         /// <summary>The main window, which holds the job's image window.</summary>
         public UI_Tool GetImageWindowControl() => UI_Tool.M_instance;

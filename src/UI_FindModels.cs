@@ -38,7 +38,7 @@ namespace ZenviNo
             try
             {
                 FindModels.Changename = ShowModels;
-                linkControls1.Items.AddRange(tool.GetJoeName().OutPutParams.Where(p => p.Value is HImage).Select(p => (object)Machine.TranslationStr(p.Key)).ToArray());
+                linkControls1.Items.AddRange(tool.GetJob().OutPutParams.Where(p => p.Value is HImage).Select(p => (object)Machine.TranslationStr(p.Key)).ToArray());
                 linkControls1.Text = tool.Linkstring;
                 checkBox1.Checked = tool.showTemplate;
                 checkBox2.Checked = tool.showCross;

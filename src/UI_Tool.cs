@@ -45,7 +45,7 @@ namespace ZenviNo
         {
             listBox1.Items.Clear();
             listBox1.Items.AddRange(SelectedJob.tools.Select(t => (object)t.ModuleParam.ModuleName).ToArray());
-            hwc_imageWindow.HobjectToHimage(SelectedJob.GeOutPutParamByName("图像", DataType.HImage) as HImage);
+            hwc_imageWindow.HobjectToHimage(SelectedJob.GetOutPutParamByName("图像", DataType.HImage) as HImage);
         }
 
         /// <summary>The tool's dialog. For a new tool (tool null) the dialog is made first, since the tool's constructor writes to it.</summary>

@@ -61,7 +61,7 @@ namespace ZenviNo.Tests
             return set;
         }
 
-        internal static object Output(this FindModels tool, string name) => tool.GetJoeName().GeOutPutParamByName(tool.ModuleParam.ModuleName + "." + name, DataType.Double);
+        internal static object Output(this FindModels tool, string name) => tool.GetJob().GetOutPutParamByName(tool.ModuleParam.ModuleName + "." + name, DataType.Double);
 
         internal static string Log => UI_Out.M_instance.richTextBox1.Text;
     }

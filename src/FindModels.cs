@@ -286,7 +286,7 @@ namespace ZenviNo
         }
 
         //创建形状模块
-        internal int CreateShapemodel0()
+        internal int CreateShapemodel()
         {
             try
             {
@@ -395,7 +395,7 @@ namespace ZenviNo
         {
             try
             {
-                if (CreateShapemodel0() == 0)
+                if (CreateShapemodel() == 0)
                 {
                     if (Listmodels[Selectindex - 1].matchMode == MatchMode.ShapeModel)
                     {
@@ -546,7 +546,7 @@ namespace ZenviNo
                         break;
 
                     case "多点":
-                    case "Circxxle":
+                    case "Nurbs":
                         HTuple WindowImageRow1, WindowImageCol1, WindowImageRow2, WindowImageCol2;
                         HOperatorSet.GetPart(UI_SetModels.Instance.hWindow_Final1.HWindowHalconID, out WindowImageRow1, out WindowImageCol1, out WindowImageRow2, out WindowImageCol2);
                         if (Listmodels[Selectindex - 1].ModelRegionType == RegionType.Nurbs)
@@ -580,7 +580,7 @@ namespace ZenviNo
         /// 绘制模板修改区域
         /// </summary>
         /// <param name="sender"></param>
-        internal void Work(object sender)
+        internal void BrushMask(object sender)
         {
             try
             {
@@ -588,7 +588,7 @@ namespace ZenviNo
                 UI_SetModels.Instance.hWindow_Final1.DrawModel = true;
                 UI_SetModels.Instance.hWindow_Final1.Focus();
                 int button;
-                HTuple ccol0, crow0;
+                HTuple row0, col0;
                 HHomMat2D hm = new HHomMat2D();
                 HRegion cirRegion = new HRegion();
                 HImage tempImage = new HImage(Listmodels[Selectindex - 1].Modelimage);
@@ -600,9 +600,7 @@ namespace ZenviNo
                         MessageBox.Show("请先设置笔刷");
                         return;
                     }
-                    // HALCON's AreaCenter returns the row first and then the column, so ccol0
-                    // holds the row and crow0 the column of the brush centre.
-                    Listmodels[Selectindex - 1].brush_region.AreaCenter(out ccol0, out crow0);
+                    Listmodels[Selectindex - 1].brush_region.AreaCenter(out row0, out col0);
                     UI_SetModels.Instance.hWindow_Final1.HobjectToHimage(Listmodels[Selectindex - 1].Modelimage);
                     UI_SetModels.Instance.hWindow_Final1.DispObj(Listmodels[Selectindex - 1].final_region);
                     UI_SetModels.Instance.hWindow_Final1.DispObj(Listmodels[Selectindex - 1].contour);
@@ -637,12 +635,12 @@ namespace ZenviNo
                         // Keeps the UI responsive, and lets a control clear drawMode, because the
                         // loop runs on the UI thread.
                         Application.DoEvents();
-                        int addr = -1;
-                        int add1 = -1;
+                        int mouseRow = -1;
+                        int mouseCol = -1;
                         try
                         {
                             //获取鼠标位置
-                            UI_SetModels.Instance.hWindow_Final1.getHWindowControl().HalconWindow.GetMposition(out addr, out add1, out button);
+                            UI_SetModels.Instance.hWindow_Final1.getHWindowControl().HalconWindow.GetMposition(out mouseRow, out mouseCol, out button);
                         }
                         catch (HalconException)
                         {
@@ -673,12 +671,12 @@ namespace ZenviNo
                             {
                             }
                         }
-                        if (addr >= 0 && add1 >= 0)
+                        if (mouseRow >= 0 && mouseCol >= 0)
                         {
                             // A rigid move from the brush centre to the mouse position, with no
                             // rotation. For example, a brush centred at (50,50) with the mouse at
                             // (200,300) shifts the brush by (150,250).
-                            hm.VectorAngleToRigid(ccol0, crow0, 0, addr, add1, 0);
+                            hm.VectorAngleToRigid(row0, col0, 0, mouseRow, mouseCol, 0);
                             cirRegion = Listmodels[Selectindex - 1].brush_region.AffineTransRegion(hm, "nearest_neighbor");//画笔在鼠标位置上的区域
                             //显示画笔位置区域
                             UI_SetModels.Instance.hWindow_Final1.getHWindowControl().HalconWindow.SetColor("yellow");
@@ -718,11 +716,11 @@ namespace ZenviNo
                         }
                     }
                 }
-                catch (HalconException hDevEngineException)
+                catch (HalconException ex)
                 {
                     // Rethrows to the outer catch, where the error is logged. The finally block
                     // still redraws the image and the mask in blue.
-                    throw hDevEngineException;
+                    throw ex;
                 }
                 finally
                 {
@@ -741,7 +739,7 @@ namespace ZenviNo
         /// Lets the user edit final_region through the window's ROI tool. An empty region is
         /// created first, so SetROI always receives an initialized object.
         /// </summary>
-        internal void Drawregionm()
+        internal void DrawMaskRegion()
         {
             try
             {
@@ -767,10 +765,10 @@ namespace ZenviNo
                 hShapeModels = new List<HShapeModel>();
             else
                 hShapeModels.Clear();
-            foreach (Models mdel in Listmodels)
+            foreach (Models model in Listmodels)
             {
-                if ((mdel.modelID != null) && (mdel.modelID.IsInitialized()))
-                    hShapeModels.Add(mdel.modelID);
+                if ((model.modelID != null) && (model.modelID.IsInitialized()))
+                    hShapeModels.Add(model.modelID);
             }
             modelIDs = hShapeModels.ToArray();
         }
@@ -791,30 +789,30 @@ namespace ZenviNo
                 UI_FindModels.Instance.hWindow_Final1.HobjectToHimage(standardImage);
                 int indexRow = e.RowIndex;
                 string a0 = UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[0].Value.ToString();
-                int a1 = Convert.ToInt32(UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[1].Value);
-                double b0 = Convert.ToDouble(UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[3].Value);
-                double b1 = Convert.ToDouble(UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[4].Value);
-                double b2 = Convert.ToDouble(UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[5].Value);
+                int modelIndex = Convert.ToInt32(UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[1].Value);
+                double row = Convert.ToDouble(UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[3].Value);
+                double col = Convert.ToDouble(UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[4].Value);
+                double angle = Convert.ToDouble(UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[5].Value);
                 //=========================搜索图片匹配区域================================
                 HHomMat2D hm2D = new HHomMat2D();
                 hm2D.HomMat2dIdentity();
                 // Moves the model region so its centre is at the origin, rotates it by the match
                 // angle, and then moves it to the match point.
-                totalRegion = Listmodels[a1].M_regions[0].getRegion();
-                totalRegion.AreaCenter(out HTuple ccol0, out HTuple crow0);
-                hm2D = hm2D.HomMat2dTranslate(-ccol0, -crow0);
-                hm2D = hm2D.HomMat2dRotate(b2, 0, 0);
-                hm2D = hm2D.HomMat2dTranslate(b0, b1);
-                HRegion Ncontour = totalRegion.AffineTransRegion(hm2D, "nearest_neighbor");
-                UI_FindModels.Instance.hWindow_Final1.DispObj(Ncontour, "green");
+                totalRegion = Listmodels[modelIndex].M_regions[0].getRegion();
+                totalRegion.AreaCenter(out HTuple row0, out HTuple col0);
+                hm2D = hm2D.HomMat2dTranslate(-row0, -col0);
+                hm2D = hm2D.HomMat2dRotate(angle, 0, 0);
+                hm2D = hm2D.HomMat2dTranslate(row, col);
+                HRegion transedRegion = totalRegion.AffineTransRegion(hm2D, "nearest_neighbor");
+                UI_FindModels.Instance.hWindow_Final1.DispObj(transedRegion, "green");
                 UI_FindModels.Instance.hWindow_Final1.getHWindowControl().HalconWindow.SetLineWidth(1);
-                HOperatorSet.GenCrossContourXld(out HObject Region, b0, b1, 20, b2);
-                UI_FindModels.Instance.hWindow_Final1.DispObj(Region, "blue");
+                HOperatorSet.GenCrossContourXld(out HObject cross, row, col, 20, angle);
+                UI_FindModels.Instance.hWindow_Final1.DispObj(cross, "blue");
 
                 //搜索图片模板数组
-                HXLDCont contour = Listmodels[a1].modelID.GetShapeModelContours(1);
+                HXLDCont contour = Listmodels[modelIndex].modelID.GetShapeModelContours(1);
                 hm2D.HomMat2dIdentity();
-                hm2D.VectorAngleToRigid(0, 0, 0, b0, b1, b2);
+                hm2D.VectorAngleToRigid(0, 0, 0, row, col, angle);
                 var transContour = hm2D.AffineTransContourXld(contour);
                 UI_FindModels.Instance.hWindow_Final1.DispObj(transContour, "orange");
             }
@@ -884,7 +882,7 @@ namespace ZenviNo
                     RunStatic = false;
                     return false;
                 }
-                HImage standardImage1 = standardImage;
+                HImage searchImage = standardImage;
                 List<ShapeModelResult> allRes = new List<ShapeModelResult>();
                 List<HXLD> list = new List<HXLD>();
                 List<HXLD> hXLDList = new List<HXLD>();
@@ -915,7 +913,7 @@ namespace ZenviNo
                     {
                         if (Listmodels[k].modelID == null || !Listmodels[k].modelID.IsInitialized())
                             continue;
-                        standardImage1 = standardImage;
+                        searchImage = standardImage;
                         if (Listmodels[k].ModelRegionType != RegionType.NONE)
                         {
                             if (Listmodels[k].L_regions.Count > 0)
@@ -926,7 +924,7 @@ namespace ZenviNo
                                     // region display goes to the dialog window when it is open,
                                     // and otherwise to the main image window unless the tool is
                                     // being run as a single operator.
-                                    standardImage1 = standardImage.ReduceDomain(Listmodels[k].L_regions[0].getRegion());
+                                    searchImage = standardImage.ReduceDomain(Listmodels[k].L_regions[0].getRegion());
                                     if (showSearchRegion && Listmodels[k].L_regions != null)
                                     {
                                         if (Listmodels[k].L_regions.Count > 0)
@@ -950,7 +948,7 @@ namespace ZenviNo
                                 }
                             }
                         }
-                        standardImage1.FindScaledShapeModel(
+                        searchImage.FindScaledShapeModel(
                             Listmodels[k].modelID,
                             (((HTuple)Listmodels[k].startAngle).TupleRad()), (((HTuple)Listmodels[k].angleRange) - Listmodels[k].startAngle).TupleRad(),
                             ((HTuple)Listmodels[k].minScale), ((HTuple)Listmodels[k].maxScale),
@@ -977,8 +975,8 @@ namespace ZenviNo
                     // Fallback path: the model is rebuilt for the current selection, and then all
                     // models are searched in one FindScaledShapeModels call with the module-level
                     // parameters.
-                    CreateShapemodel0();
-                    standardImage1.FindScaledShapeModels(modelIDs, ((HTuple)startAngle).TupleRad(), (((HTuple)angleRange) - startAngle).TupleRad(), ((HTuple)minScale), ((HTuple)maxScale), ((HTuple)minScore), ((HTuple)matchNum), ((HTuple)0.5), "least_squares", ((HTuple)0), ((HTuple)0.9), out Row, out Column, out Angle, out Scale, out Score, out ModelID);
+                    CreateShapemodel();
+                    searchImage.FindScaledShapeModels(modelIDs, ((HTuple)startAngle).TupleRad(), (((HTuple)angleRange) - startAngle).TupleRad(), ((HTuple)minScale), ((HTuple)maxScale), ((HTuple)minScore), ((HTuple)matchNum), ((HTuple)0.5), "least_squares", ((HTuple)0), ((HTuple)0.9), out Row, out Column, out Angle, out Scale, out Score, out ModelID);
                     Log.SaveError(ex);
                 }
 
@@ -1006,13 +1004,13 @@ namespace ZenviNo
                             if (Listmodels[(int)ModelID[i]].M_regions != null && Listmodels[(int)ModelID[i]].M_regions.Count > 0)
                             {
                                 totalRegion = Listmodels[(int)ModelID[i]].M_regions[0].getRegion();
-                                totalRegion.AreaCenter(out HTuple ccol0, out HTuple crow0);
+                                totalRegion.AreaCenter(out HTuple row0, out HTuple col0);
                                 xxx = Listmodels[(int)ModelID[i]].M_regions[0].getModelData()[0];
                                 yyy = Listmodels[(int)ModelID[i]].M_regions[0].getModelData()[1];
                                 // The offset is truncated to whole pixels before it is
                                 // transformed.
-                                HTuple disu = (int)(RowValue - ccol0);
-                                HTuple disv = (int)(ColValue - crow0);
+                                HTuple disu = (int)(RowValue - row0);
+                                HTuple disv = (int)(ColValue - col0);
                                 HOperatorSet.TupleDeg(Angle[i], out angleDeg);
                                 HHomMat2D hm2D = new HHomMat2D();
                                 hm2D.HomMat2dIdentity();
@@ -1023,16 +1021,16 @@ namespace ZenviNo
                                 int x = Convert.ToInt32(Row[i].D);
                                 int y = Convert.ToInt32(Column[i].D);
                                 double k1 = Convert.ToInt32(angleDeg.D);
-                                HXLDCont Ncontour = new HXLDCont();
-                                Ncontour.GenCrossContourXld(uu, vv, 100, 0);
+                                HXLDCont cross = new HXLDCont();
+                                cross.GenCrossContourXld(uu, vv, 100, 0);
                                 if (i == 0)
-                                    UI_FindModels.Instance.hWindow_Final1.DispObj(Ncontour, "red");
+                                    UI_FindModels.Instance.hWindow_Final1.DispObj(cross, "red");
                                 else
-                                    UI_FindModels.Instance.hWindow_Final1.DispObj(Ncontour, "green");
+                                    UI_FindModels.Instance.hWindow_Final1.DispObj(cross, "green");
                                 if (i == 0)
-                                    GetImageWindowControl().hwc_imageWindow.DispObj(Ncontour, "red");
+                                    GetImageWindowControl().hwc_imageWindow.DispObj(cross, "red");
                                 else
-                                    GetImageWindowControl().hwc_imageWindow.DispObj(Ncontour, "green");
+                                    GetImageWindowControl().hwc_imageWindow.DispObj(cross, "green");
                             }
                         }
                         else //非向量
@@ -1189,12 +1187,12 @@ namespace ZenviNo
                             totalRegion = Listmodels[allRes[i].Modelid].M_regions[0].getRegion();
                         else
                             return false;
-                        totalRegion.AreaCenter(out HTuple ccol0, out HTuple crow0);
+                        totalRegion.AreaCenter(out HTuple row0, out HTuple col0);
                         HHomMat2D hm2D = new HHomMat2D();
                         hm2D.HomMat2dIdentity();
 
 
-                        hm2D = hm2D.HomMat2dTranslate(-ccol0, -crow0);
+                        hm2D = hm2D.HomMat2dTranslate(-row0, -col0);
                         double angle = Math.Round(allRes[i].Angle, 3);
                         hm2D = hm2D.HomMat2dRotate(angle, 0, 0);
                         HRegion transedRegion = new HRegion();
@@ -1225,10 +1223,10 @@ namespace ZenviNo
                     if (showCross || showIndex)
                     {
                         totalRegion = Listmodels[allRes[i].Modelid].M_regions[0].getRegion();
-                        totalRegion.AreaCenter(out HTuple ccol0, out HTuple crow0);//求面积的中心坐标
+                        totalRegion.AreaCenter(out HTuple row0, out HTuple col0);//求面积的中心坐标
                         HHomMat2D hm2D = new HHomMat2D();
                         hm2D.HomMat2dIdentity();
-                        hm2D = hm2D.HomMat2dTranslate(-ccol0, -crow0);
+                        hm2D = hm2D.HomMat2dTranslate(-row0, -col0);
                         double angle = Math.Round(allRes[i].Angle, 3);
                         hm2D = hm2D.HomMat2dRotate(angle, 0, 0);
                         HRegion transedRegion = new HRegion();
@@ -1236,7 +1234,7 @@ namespace ZenviNo
                         SetColor(jobName, "blue");
                         // Mapping the region centre through the pose gives the cross position. The
                         // first return value is the row and the out value is the column.
-                        ccol0 = hm2D.AffineTransPoint2d(ccol0, crow0, out crow0);//十字位置偏移
+                        row0 = hm2D.AffineTransPoint2d(row0, col0, out col0);//十字位置偏移
                         HXLDCont cross = new HXLDCont();
                         if (Solution.starfrom)
                         {
@@ -1246,11 +1244,11 @@ namespace ZenviNo
                                 GetImageWindowControl().hwc_imageWindow.getHWindowControl().HalconWindow.GetPart(out row1, out column1, out row2, out column2);
                                 // The cross size follows the visible height. For example, 900
                                 // visible rows give 900/90 + 1 = 11 pixels.
-                                cross.GenCrossContourXld(ccol0, crow0, new HTuple((row2 - row1) / 90.0 + 1), new HTuple(allRes[i].Angle));
+                                cross.GenCrossContourXld(row0, col0, new HTuple((row2 - row1) / 90.0 + 1), new HTuple(allRes[i].Angle));
                                 HXLD hXLD = new HXLD(cross);
                                 hXLDList.Add(hXLD);
-                                int x = (int)Convert.ToDouble(ccol0.ToString());
-                                int y = (int)Convert.ToDouble(crow0.ToString());
+                                int x = (int)Convert.ToDouble(row0.ToString());
+                                int y = (int)Convert.ToDouble(col0.ToString());
                                 if (UI_FindModels.Instance.Visible == true)//是否显示前窗口
                                 {
                                     if (showCross) UI_FindModels.Instance.hWindow_Final1.DispObj(cross, "blue");
@@ -1293,7 +1291,7 @@ namespace ZenviNo
                                 // Cross arm length is 1/50 of the image width, and the two extra
                                 // strokes are 1/100 of it (integer division). A width of 2000
                                 // gives 40 and 20.
-                                cross.GenCrossContourXld(ccol0, crow0, image_Width / 50, new HTuple(allRes[i].Angle));
+                                cross.GenCrossContourXld(row0, col0, image_Width / 50, new HTuple(allRes[i].Angle));
                                 HTuple rows, cols;
                                 cross.GetContourXld(out rows, out cols);
 

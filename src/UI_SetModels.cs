@@ -60,7 +60,7 @@ namespace ZenviNo
             tool.Structuremodels();
         }
 
-        private void button3_Click(object sender, EventArgs e) => tool.Drawregionm();
+        private void button3_Click(object sender, EventArgs e) => tool.DrawMaskRegion();
 
         private void button4_Click(object sender, EventArgs e)
         {
@@ -70,7 +70,7 @@ namespace ZenviNo
 
         private void checkBox1_CheckedChanged(object sender, EventArgs e) => tool.OpendModel = checkBox1.Checked;
 
-        /// <summary>radioButton2 paints and radioButton3 erases the mask in Work's loop; radioButton1 ends it.</summary>
+        /// <summary>radioButton2 paints and radioButton3 erases the mask in BrushMask's loop; radioButton1 ends it.</summary>
         private void radioButton_CheckedChanged(object sender, EventArgs e)
         {
             try
@@ -79,7 +79,7 @@ namespace ZenviNo
                     return;
                 tool.drawMode = sender != radioButton1;
                 if (tool.drawMode)
-                    tool.Work(sender);
+                    tool.BrushMask(sender);
             }
             catch (Exception ex)
             {

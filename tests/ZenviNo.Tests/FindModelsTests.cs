@@ -66,7 +66,7 @@ namespace ZenviNo.Tests
             UI_SetModels set = dialog.SetModelsForm();
             set.Show();
             set.checkBox1.Checked = true;
-            // As Work paints with the brush: over the hole of the shape, whose edges then stay out of the template.
+            // As BrushMask paints with the brush: over the hole of the shape, whose edges then stay out of the template.
             tool.Listmodels[0].final_region.GenRectangle1(214, 366, 247, 399);
             set.button1.PerformClick();
             set.button2.PerformClick();

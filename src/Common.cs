@@ -36,7 +36,7 @@ namespace ZenviNo
         public double Q_ROW;
         public double Q_COL;
         public double Q_Angle;
-        public double Q_Score;
+        public double Q_Socre;
         public double Q_Scale;
         public int ModelNum;
     }

@@ -207,7 +207,7 @@ namespace ZenviNo
         {
             try
             {
-                object o = new object();
+                object o;
                 unitCell = GetJob();
                 if (UI_FindModels.Instance == null)
                     return;
@@ -270,8 +270,7 @@ namespace ZenviNo
                 Listmodels[Selectindex - 1].M_regions.Clear();
                 if (ModelRegion != null)
                 {
-                    HRegion hr = new HRegion();
-                    hr = (HRegion)ModelRegion;
+                    HRegion hr = (HRegion)ModelRegion;
                     hr.SmallestRectangle1(out int r1, out int c1, out int r2, out int c2);
                     UI_SetModels.Instance.hWindow_Final1.viewWindow.genRect1(r1, c1, r2, c2, ref Listmodels[Selectindex - 1].M_regions);
                 }
@@ -290,8 +289,8 @@ namespace ZenviNo
         {
             try
             {
-                HRegion region = new HRegion();
-                HRegion hr = new HRegion();
+                HRegion region;
+                HRegion hr;
                 if (ModelRegion == null)
                     return -1;
 
@@ -344,7 +343,7 @@ namespace ZenviNo
                                (Listmodels[Selectindex - 1].maxScale),
                               "auto",
                                (HTuple)Listmodels[Selectindex - 1].Optimization,
-                                (string)(HTuple)Listmodels[Selectindex - 1].polarity,
+                                Listmodels[Selectindex - 1].polarity,
                               (Listmodels[Selectindex - 1].AutoContrast == true ? (HTuple)"auto" : (HTuple)Listmodels[Selectindex - 1].Contrast),
                                (Listmodels[Selectindex - 1].AutoMincontrast == true ? (HTuple)"auto" : (HTuple)Listmodels[Selectindex - 1].MinContrast));
                         }
@@ -358,7 +357,7 @@ namespace ZenviNo
                               (Listmodels[Selectindex - 1].maxScale),
                              "auto",
                               (HTuple)Listmodels[Selectindex - 1].Optimization,
-                              (string)(HTuple)Listmodels[Selectindex - 1].polarity,
+                              Listmodels[Selectindex - 1].polarity,
                               (Listmodels[Selectindex - 1].AutoContrast == true ? (HTuple)"auto" : (HTuple)Listmodels[Selectindex - 1].Contrast),
                               (Listmodels[Selectindex - 1].AutoMincontrast == true ? (HTuple)"auto" : (HTuple)Listmodels[Selectindex - 1].MinContrast));
                         }
@@ -760,7 +759,6 @@ namespace ZenviNo
         /// </summary>
         internal void Structuremodels()
         {
-            modelIDs = new HShapeModel[Listmodels.Count];
             if (hShapeModels == null)
                 hShapeModels = new List<HShapeModel>();
             else
@@ -788,7 +786,6 @@ namespace ZenviNo
 
                 UI_FindModels.Instance.hWindow_Final1.HobjectToHimage(standardImage);
                 int indexRow = e.RowIndex;
-                string a0 = UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[0].Value.ToString();
                 int modelIndex = Convert.ToInt32(UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[1].Value);
                 double row = Convert.ToDouble(UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[3].Value);
                 double col = Convert.ToDouble(UI_FindModels.Instance.dgv_matchResult.Rows[indexRow].Cells[4].Value);
@@ -976,7 +973,7 @@ namespace ZenviNo
                     // models are searched in one FindScaledShapeModels call with the module-level
                     // parameters.
                     CreateShapemodel();
-                    searchImage.FindScaledShapeModels(modelIDs, ((HTuple)startAngle).TupleRad(), (((HTuple)angleRange) - startAngle).TupleRad(), ((HTuple)minScale), ((HTuple)maxScale), ((HTuple)minScore), ((HTuple)matchNum), ((HTuple)0.5), "least_squares", ((HTuple)0), ((HTuple)0.9), out Row, out Column, out Angle, out Scale, out Score, out ModelID);
+                    searchImage.FindScaledShapeModels(modelIDs, ((HTuple)startAngle).TupleRad(), (((HTuple)angleRange) - startAngle).TupleRad(), minScale, maxScale, minScore, matchNum, 0.5, "least_squares", 0, 0.9, out Row, out Column, out Angle, out Scale, out Score, out ModelID);
                     Log.SaveError(ex);
                 }
 
@@ -991,8 +988,6 @@ namespace ZenviNo
                 {
                     HTuple angleDeg;
 
-                    double xxx = 0;
-                    double yyy = 0;
                     for (int i = 0; i < Row.TupleLength(); i++)
                     {
                         ShapeModelResult shape = new ShapeModelResult();
@@ -1005,22 +1000,16 @@ namespace ZenviNo
                             {
                                 totalRegion = Listmodels[(int)ModelID[i]].M_regions[0].getRegion();
                                 totalRegion.AreaCenter(out HTuple row0, out HTuple col0);
-                                xxx = Listmodels[(int)ModelID[i]].M_regions[0].getModelData()[0];
-                                yyy = Listmodels[(int)ModelID[i]].M_regions[0].getModelData()[1];
                                 // The offset is truncated to whole pixels before it is
                                 // transformed.
                                 HTuple disu = (int)(RowValue - row0);
                                 HTuple disv = (int)(ColValue - col0);
-                                HOperatorSet.TupleDeg(Angle[i], out angleDeg);
                                 HHomMat2D hm2D = new HHomMat2D();
                                 hm2D.HomMat2dIdentity();
                                 hm2D.VectorAngleToRigid(0, 0, 0, Row[i], Column[i], Angle[i]);
                                 hm2D.AffineTransPixel(disu, disv, out HTuple uu, out HTuple vv);
                                 shape.Row = uu;
                                 shape.Col = vv;
-                                int x = Convert.ToInt32(Row[i].D);
-                                int y = Convert.ToInt32(Column[i].D);
-                                double k1 = Convert.ToInt32(angleDeg.D);
                                 HXLDCont cross = new HXLDCont();
                                 cross.GenCrossContourXld(uu, vv, 100, 0);
                                 if (i == 0)
@@ -1035,20 +1024,16 @@ namespace ZenviNo
                         }
                         else //非向量
                         {
-                            HOperatorSet.TupleDeg(Angle[i], out angleDeg);
-                            int x = Convert.ToInt32(Row[i].D);
-                            int y = Convert.ToInt32(Column[i].D);
-                            double k1 = Convert.ToInt32(angleDeg.D);
-                            shape.Row = Math.Round(Convert.ToDouble(Row[i].D), 3);
-                            shape.Col = Math.Round(Convert.ToDouble(Column[i].D), 3);
+                            shape.Row = Math.Round(Row[i].D, 3);
+                            shape.Col = Math.Round(Column[i].D, 3);
                         }
                         // Angle is kept in radians, with DegAngle in degrees. Both are rounded to
                         // 3 decimals.
                         HOperatorSet.TupleDeg(Angle[i], out angleDeg);
-                        shape.Angle = Math.Round(Convert.ToDouble(Angle[i].D), 3);
-                        shape.DegAngle = Math.Round(Convert.ToDouble(angleDeg.D), 3);
-                        shape.Score = Math.Round(Convert.ToDouble(Score[i].D), 3);
-                        shape.Scale = Math.Round(Convert.ToDouble(Scale[i].D), 3);
+                        shape.Angle = Math.Round(Angle[i].D, 3);
+                        shape.DegAngle = Math.Round(angleDeg.D, 3);
+                        shape.Score = Math.Round(Score[i].D, 3);
+                        shape.Scale = Math.Round(Scale[i].D, 3);
                         shape.Modelid = (int)ModelID[i];
 
                         allRes.Add(shape);
@@ -1195,9 +1180,8 @@ namespace ZenviNo
                         hm2D = hm2D.HomMat2dTranslate(-row0, -col0);
                         double angle = Math.Round(allRes[i].Angle, 3);
                         hm2D = hm2D.HomMat2dRotate(angle, 0, 0);
-                        HRegion transedRegion = new HRegion();
                         hm2D = hm2D.HomMat2dTranslate(allRes[i].Row, allRes[i].Col);
-                        transedRegion = totalRegion.AffineTransRegion(hm2D, "nearest_neighbor");
+                        HRegion transedRegion = totalRegion.AffineTransRegion(hm2D, "nearest_neighbor");
                         outRegionlist.Add(transedRegion);
                         if (UI_FindModels.Instance.Visible == true)
                         {
@@ -1229,7 +1213,6 @@ namespace ZenviNo
                         hm2D = hm2D.HomMat2dTranslate(-row0, -col0);
                         double angle = Math.Round(allRes[i].Angle, 3);
                         hm2D = hm2D.HomMat2dRotate(angle, 0, 0);
-                        HRegion transedRegion = new HRegion();
                         hm2D = hm2D.HomMat2dTranslate(allRes[i].Row, allRes[i].Col);
                         SetColor(jobName, "blue");
                         // Mapping the region centre through the pose gives the cross position. The
@@ -1247,8 +1230,8 @@ namespace ZenviNo
                                 cross.GenCrossContourXld(row0, col0, new HTuple((row2 - row1) / 90.0 + 1), new HTuple(allRes[i].Angle));
                                 HXLD hXLD = new HXLD(cross);
                                 hXLDList.Add(hXLD);
-                                int x = (int)Convert.ToDouble(row0.ToString());
-                                int y = (int)Convert.ToDouble(col0.ToString());
+                                int x = (int)row0.D;
+                                int y = (int)col0.D;
                                 if (UI_FindModels.Instance.Visible == true)//是否显示前窗口
                                 {
                                     if (showCross) UI_FindModels.Instance.hWindow_Final1.DispObj(cross, "blue");
@@ -1305,16 +1288,14 @@ namespace ZenviNo
 
 
                                 double[] mStartPoint = new double[] { (double)rows[4], (double)cols[4] };
-                                double[] mEndPoint = new double[3];
                                 // Two short strokes at DegAngle ± 30° from the same contour point
                                 // make an arrow-like marker for the match direction.
-                                mEndPoint = GetEndPointByTrigonometric(30 + allRes[i].DegAngle, mStartPoint, image_Width / 100);
+                                double[] mEndPoint = GetEndPointByTrigonometric(30 + allRes[i].DegAngle, mStartPoint, image_Width / 100);
                                 rows2 = rows2.TupleConcat(mEndPoint[0], rows[4]);
                                 cols2 = cols2.TupleConcat(mEndPoint[1], cols[4]);
 
                                 double[] mStartPoint2 = new double[] { (double)rows[4], (double)cols[4] };
-                                double[] mEndPoint1 = new double[3];
-                                mEndPoint1 = GetEndPointByTrigonometric(allRes[i].DegAngle - 30, mStartPoint2, image_Width / 100);
+                                double[] mEndPoint1 = GetEndPointByTrigonometric(allRes[i].DegAngle - 30, mStartPoint2, image_Width / 100);
                                 rows3 = rows3.TupleConcat(mEndPoint1[0], rows[4]);
                                 cols3 = cols3.TupleConcat(mEndPoint1[1], cols[4]);
                                 hXLDCont2.GenContourPolygonXld(rows3, cols3);
@@ -1374,7 +1355,7 @@ namespace ZenviNo
                     commonResult.Q_COL = allRes[i].Col;
                     // CommonResult stores the angle in degrees, unlike the radian arrays below.
                     commonResult.Q_Angle = allRes[i].DegAngle;
-                    commonResult.Q_Score = allRes[i].Score;
+                    commonResult.Q_Socre = allRes[i].Score;
                     commonResult.Q_Scale = allRes[i].Scale;
                     commonResult.ModelNum = allRes[i].Modelid;
                     ResultsList.Add(commonResult);

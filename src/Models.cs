@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using HalconDotNet;
-using static ZenviNo.Models;
 using ViewWindow.Model   ;
 
 namespace ZenviNo

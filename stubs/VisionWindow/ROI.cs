@@ -14,9 +14,6 @@ namespace ViewWindow.Model
     {
         public abstract HRegion getRegion();
 
-        /// <summary>The shape's parameters, row and column first.</summary>
-        public abstract HTuple getModelData();
-
         /// <summary>The outline's corners, (row, column).</summary>
         internal abstract (double r, double c)[] Outline();
 
@@ -53,8 +50,6 @@ namespace ViewWindow.Model
             return r;
         }
 
-        public override HTuple getModelData() => new HTuple(row1, col1, row2, col2);
-
         internal override (double r, double c)[] Outline() => new[] { (row1, col1), (row1, col2), (row2, col2), (row2, col1) };
 
         internal override void MoveBy(double dr, double dc) { row1 += dr; row2 += dr; col1 += dc; col2 += dc; }
@@ -83,8 +78,6 @@ namespace ViewWindow.Model
             r.GenRectangle2(row, col, phi, length1, length2);
             return r;
         }
-
-        public override HTuple getModelData() => new HTuple(row, col, phi, length1, length2);
 
         internal override (double r, double c)[] Outline()
         {
@@ -119,8 +112,6 @@ namespace ViewWindow.Model
             r.GenCircle(row, col, radius);
             return r;
         }
-
-        public override HTuple getModelData() => new HTuple(row, col, radius);
 
         internal override (double r, double c)[] Outline()
             => Enumerable.Range(0, 64).Select(i => (row + radius * Math.Sin(i * Math.PI / 32), col + radius * Math.Cos(i * Math.PI / 32))).ToArray();
